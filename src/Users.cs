@@ -65,7 +65,7 @@ namespace Jalredex.TicketingSystem.API.Models
             {
                 QueryGroup();
             }
-            else if (Role == "Admin")
+            if (Role == "Admin")
             {
                 isInAdminGroup = true;
             }
