@@ -32,7 +32,7 @@ namespace Jalredex.TicketingSystem.API.Models
             _values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (var header in actionContext.Request.Content.Headers)
             {
-
+                _values[header.Key] = string.Join(",", header.Value);
             }
         }
 
