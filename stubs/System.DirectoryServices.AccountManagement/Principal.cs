@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Novell.Directory.Ldap;
 
 namespace System.DirectoryServices.AccountManagement
 {
@@ -21,29 +20,23 @@ namespace System.DirectoryServices.AccountManagement
         internal static Principal FromEntry(PrincipalContext context, LdapEntry entry)
         {
             Principal principal;
-            if (Values(entry, "objectClass").Contains("groupOfNames", StringComparer.OrdinalIgnoreCase))
+            if (entry.Values("objectClass").Contains("groupOfNames", StringComparer.OrdinalIgnoreCase))
             {
-                principal = new GroupPrincipal(context) { Members = Values(entry, "member") };
+                principal = new GroupPrincipal(context) { Members = entry.Values("member") };
             }
             else
             {
                 principal = new UserPrincipal(context)
                 {
-                    GivenName = Values(entry, "givenName").FirstOrDefault(),
-                    Surname = Values(entry, "sn").FirstOrDefault(),
-                    EmailAddress = Values(entry, "mail").FirstOrDefault(),
-                    LockoutTime = Values(entry, "lockoutTime").FirstOrDefault()
+                    GivenName = entry.Values("givenName").FirstOrDefault(),
+                    Surname = entry.Values("sn").FirstOrDefault(),
+                    EmailAddress = entry.Values("mail").FirstOrDefault(),
+                    LockoutTime = entry.Values("lockoutTime").FirstOrDefault()
                 };
             }
             principal.DistinguishedName = entry.DN;
-            principal.SamAccountName = Values(entry, "sAMAccountName").FirstOrDefault();
+            principal.SamAccountName = entry.Values("sAMAccountName").FirstOrDefault();
             return principal;
-        }
-
-        private static string[] Values(LdapEntry entry, string name)
-        {
-            LdapAttribute attribute = entry.getAttribute(name);
-            return attribute == null ? new string[0] : attribute.StringValueArray;
         }
 
         public void Dispose()
@@ -66,8 +59,8 @@ namespace System.DirectoryServices.AccountManagement
         /// </summary>
         public static GroupPrincipal FindByIdentity(PrincipalContext context, string identityValue)
         {
-            string value = LdapDirectory.Escape(identityValue);
-            return context.FindAll("(&(objectClass=groupOfNames)(|(sAMAccountName=" + value + ")(cn=" + value + ")))")
+            return context.FindAll(LdapDirectory.And(LdapDirectory.Equal("objectClass", "groupOfNames"),
+                LdapDirectory.Or(LdapDirectory.Equal("sAMAccountName", identityValue), LdapDirectory.Equal("cn", identityValue))))
                 .FirstOrDefault() as GroupPrincipal;
         }
 
@@ -77,7 +70,7 @@ namespace System.DirectoryServices.AccountManagement
         public PrincipalSearchResult<Principal> GetMembers()
         {
             return new PrincipalSearchResult<Principal>(
-                Members.SelectMany(member => Context.Search(member, LdapConnection.SCOPE_BASE, "(objectClass=*)")));
+                Members.SelectMany(member => Context.Search(member, LdapDirectory.ScopeBase, LdapDirectory.Present("objectClass"))));
         }
     }
 
@@ -109,8 +102,8 @@ namespace System.DirectoryServices.AccountManagement
         /// </summary>
         public static UserPrincipal FindByIdentity(PrincipalContext context, string identityValue)
         {
-            return context.FindAll("(&(objectClass=person)(sAMAccountName=" + LdapDirectory.Escape(identityValue) + "))")
-                .FirstOrDefault() as UserPrincipal;
+            return context.FindAll(LdapDirectory.And(LdapDirectory.Equal("objectClass", "person"),
+                LdapDirectory.Equal("sAMAccountName", identityValue))).FirstOrDefault() as UserPrincipal;
         }
 
         /// <summary>
@@ -149,7 +142,8 @@ namespace System.DirectoryServices.AccountManagement
         /// </summary>
         private List<Principal> GroupsOf(string distinguishedName)
         {
-            return Context.FindAll("(&(objectClass=groupOfNames)(member=" + LdapDirectory.Escape(distinguishedName) + "))");
+            return Context.FindAll(LdapDirectory.And(LdapDirectory.Equal("objectClass", "groupOfNames"),
+                LdapDirectory.Equal("member", distinguishedName)));
         }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for System.DirectoryServices.AccountManagement, which Mono lacks: only the members
-// Users.cs calls, doing real LDAP against the stand-in directory through Novell.Directory.Ldap.
+// Users.cs calls, doing real LDAP against the stand-in directory through LdapDirectory.
 using System.Collections.Generic;
-using Novell.Directory.Ldap;
+using System.Linq;
 
 namespace System.DirectoryServices.AccountManagement
 {
@@ -26,10 +26,22 @@ namespace System.DirectoryServices.AccountManagement
         private readonly string _name;
         private readonly string _container;
         private readonly ContextOptions _options;
+        private readonly string _userName;
+        private readonly string _password;
 
         public PrincipalContext(ContextType contextType, string name)
             : this(contextType, name, null, ContextOptions.SimpleBind)
         {
+        }
+
+        /// <summary>
+        /// A domain context that searches as the given account.
+        /// </summary>
+        public PrincipalContext(ContextType contextType, string name, string userName, string password)
+            : this(contextType, name, null, ContextOptions.SimpleBind)
+        {
+            _userName = userName;
+            _password = password;
         }
 
         public PrincipalContext(ContextType contextType, string name, string container, ContextOptions options)
@@ -56,37 +68,31 @@ namespace System.DirectoryServices.AccountManagement
                 LdapDirectory.Bind(_name, ssl ? LdapDirectory.SslPort : LdapDirectory.Port, ssl, userName, password);
                 return true;
             }
-            catch (LdapException e) when (e.ResultCode == LdapException.INVALID_CREDENTIALS)
+            catch (LdapResultException e) when (e.ResultCode == LdapResultException.InvalidCredentials)
             {
                 return false;
             }
         }
 
         /// <summary>
-        /// Searches anonymously, in the container when one is given, else from the domain's root.
+        /// Searches as the context's account, or anonymously when it has none, in the container when
+        /// one is given, else from the domain's root.
         /// </summary>
-        internal List<Principal> FindAll(string filter)
+        internal List<Principal> FindAll(byte[] filter)
         {
-            return Search(_container ?? LdapDirectory.DomainRoot(_name), LdapConnection.SCOPE_SUB, filter);
+            return Search(_container ?? LdapDirectory.DomainRoot(_name), LdapDirectory.ScopeSubtree, filter);
         }
 
-        internal List<Principal> Search(string searchBase, int scope, string filter)
+        internal List<Principal> Search(string searchBase, int scope, byte[] filter)
         {
             bool ssl = (_options & ContextOptions.SecureSocketLayer) != 0;
-            LdapConnection connection = LdapDirectory.Connect(_name, ssl ? LdapDirectory.SslPort : LdapDirectory.Port, ssl);
-            try
+            using (LdapDirectory directory = new LdapDirectory(_name, ssl ? LdapDirectory.SslPort : LdapDirectory.Port, ssl))
             {
-                List<Principal> found = new List<Principal>();
-                LdapSearchResults results = connection.Search(searchBase, scope, filter, null, false);
-                while (results.hasMore())
+                if (_userName != null)
                 {
-                    found.Add(Principal.FromEntry(this, results.next()));
+                    directory.BindAs(_name, _userName, _password);
                 }
-                return found;
-            }
-            finally
-            {
-                connection.Disconnect();
+                return directory.Search(searchBase, scope, filter).Select(entry => Principal.FromEntry(this, entry)).ToList();
             }
         }
 

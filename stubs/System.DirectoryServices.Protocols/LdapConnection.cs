@@ -1,6 +1,8 @@
 // Stand-in for System.DirectoryServices.Protocols, whose Mono build is not implemented: only the
 // members Users.cs calls, binding against the stand-in directory through LdapDirectory.
+using System.IO;
 using System.Net;
+using System.Net.Sockets;
 
 namespace System.DirectoryServices.Protocols
 {
@@ -38,14 +40,32 @@ namespace System.DirectoryServices.Protocols
         public AuthType AuthType { get; set; }
 
         /// <summary>
-        /// Binds as the account named by the credential; throws when that fails.
+        /// Binds as the account named by the credential; throws an LdapException when that fails.
         /// </summary>
         public void Bind(NetworkCredential credential)
         {
-            LdapDirectory.Bind(_host, _port, SessionOptions.SecureSocketLayer, credential.UserName, credential.Password);
+            try
+            {
+                LdapDirectory.Bind(_host, _port, SessionOptions.SecureSocketLayer, credential.UserName, credential.Password);
+            }
+            catch (Exception e) when (e is LdapResultException || e is IOException || e is SocketException)
+            {
+                throw new LdapException(e.Message, e);
+            }
         }
 
         public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// A bind that failed: the credentials were refused or the server could not be reached.
+    /// </summary>
+    public class LdapException : Exception
+    {
+        public LdapException(string message, Exception inner)
+            : base(message, inner)
         {
         }
     }
