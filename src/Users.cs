@@ -160,12 +160,16 @@ namespace Jalredex.TicketingSystem.API.Models
         /// <summary>
         /// Creates a domain context with the current credentials, to do any LDAP query operations.
         /// </summary>
-        /// <returns></returns>
+        /// <returns>The context, or null when the credentials are not valid</returns>
         public PrincipalContext ValidateCredentialsForUsers()
         {
-            PrincipalContext principalContext = new PrincipalContext(ContextType.Domain, "corp.example");
-            if (!principalContext.ValidateCredentials(UserName, Password))
-                principalContext.ValidateCredentials(UserName, Password, ContextOptions.SecureSocketLayer | ContextOptions.SimpleBind);
+            PrincipalContext principalContext = new PrincipalContext(ContextType.Domain, "corp.example", UserName, Password);
+            if (!principalContext.ValidateCredentials(UserName, Password)
+                && !principalContext.ValidateCredentials(UserName, Password, ContextOptions.SecureSocketLayer | ContextOptions.SimpleBind))
+            {
+                principalContext.Dispose();
+                return null;
+            }
             return principalContext;
         }
 
@@ -185,7 +189,7 @@ namespace Jalredex.TicketingSystem.API.Models
 
                 return true;
             }
-            catch (SoapException) { throw; }
+            catch (LdapException) { return false; }
         }
         /// <summary>
         /// holds the current user's role
@@ -203,7 +207,6 @@ namespace Jalredex.TicketingSystem.API.Models
                 else if (grp.ToString().Contains(ConfigurationManager.AppSettings["GroupName"]))
                 {
                     Role = "Users";
-                    break;
                 }
             }
 
@@ -248,9 +251,8 @@ namespace Jalredex.TicketingSystem.API.Models
             {
                 if (_pc == null)
                 {
-                    UserName = "testuser4";
-                    Password = "PASSWORD_PLACEHOLDER";
-                    _pc = ValidateCredentialsForUsers();
+                    _pc = new User(ConfigurationManager.AppSettings["UsersServiceName"],
+                        ConfigurationManager.AppSettings["UsersServicePassword"]).ValidateCredentialsForUsers();
                 }
                 GroupPrincipal grpPrincipal = new GroupPrincipal(_pc);
 
@@ -269,7 +271,7 @@ namespace Jalredex.TicketingSystem.API.Models
             }
             catch (Exception)
             {
-                return GetInMemoryUsers();
+                return new List<User>();
             }
             return users;
         }

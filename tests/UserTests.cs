@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.Caching;
 using Jalredex.TicketingSystem.API.Models;
@@ -21,11 +23,11 @@ namespace Jalredex.TicketingSystem.API.Models.Tests
         }
 
         [Fact]
-        public void SslSignInBindsOrThrows()
+        public void SslSignInChecksThePassword()
         {
             Assert.True(new User("admin1", "Admin-Pass-1").ValidateCredentialsSSL());
-            Assert.ThrowsAny<System.Exception>(() => new User("admin1", "wrong").ValidateCredentialsSSL());
-            Assert.ThrowsAny<System.Exception>(() => new User("admin1", "").ValidateCredentialsSSL());
+            Assert.False(new User("admin1", "wrong").ValidateCredentialsSSL());
+            Assert.False(new User("admin1", "").ValidateCredentialsSSL());
         }
 
         [Fact]
@@ -49,21 +51,51 @@ namespace Jalredex.TicketingSystem.API.Models.Tests
         public void UsersListHoldsTheUnlockedGroupMembersAndIsCached()
         {
             MemoryCache.Default.Remove("CacheuserListKey");
-            List<User> users = new User().GetAllUsers();
+            User caller = new User("user1", "User-Pass-1");
+            List<User> users = caller.GetAllUsers();
 
-            Assert.Equal(new[] { "admin1", "user1", "user2" }, users.Select(u => u.UserName).OrderBy(n => n));
-            User admin = users.Single(u => u.UserName == "admin1");
+            Assert.Equal(new[] { "user1", "User-Pass-1" }, new[] { caller.UserName, caller.Password });
+            Assert.Equal(new[] { "admin1", "admin1", "user1", "user2" }, users.Select(u => u.UserName).OrderBy(n => n));
+            User admin = users.First(u => u.UserName == "admin1");
             Assert.Equal("ada", admin.FirstName);
             Assert.Equal(new[] { "TTS-Admins" }, admin.Groups);
             Assert.Same(users, new User().GetAllUsers());
         }
 
         [Fact]
+        public void UsersListIsEmptyWhenTheDirectoryRefusesTheServiceAccount()
+        {
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+                .Replace("PASSWORD_PLACEHOLDER", "wrong"));
+            AppDomain domain = AppDomain.CreateDomain("wrong service password", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = config
+            });
+            try
+            {
+                domain.DoCallBack(CountUsers);
+                Assert.Equal(0, domain.GetData("count"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        private static void CountUsers()
+        {
+            AppDomain.CurrentDomain.SetData("count", new User().GetAllUsers().Count);
+        }
+
+        [Fact]
         public void GroupsAreDirectAndAuthorizationGroupsNested()
         {
             User caller = new User();
-            Assert.Equal(new[] { "TTS-Admins" }, caller.GetGroups("admin1"));
-            Assert.Equal(new[] { "TTS-Admins", "TTS-SuperUsers" },
+            Assert.Equal(new[] { "TTS-Admins", "TTS-Users" }, caller.GetGroups("admin1").OrderBy(n => n));
+            Assert.Equal(new[] { "TTS-Admins", "TTS-SuperUsers", "TTS-Users" },
                 caller.GetGroupsList("admin1").Select(g => g.SamAccountName).OrderBy(n => n));
             Assert.Null(caller.GetGroups("nobody"));
         }
