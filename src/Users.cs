@@ -77,18 +77,21 @@ namespace Jalredex.TicketingSystem.API.Models
         {
             try
             {
-                DirectorySearcher search = new DirectorySearcher(new DirectoryEntry("LDAP://corp.example", ConfigurationManager.AppSettings["ServiceName"], ConfigurationManager.AppSettings["ServicePassword"]))
+                using (DirectoryEntry entry = new DirectoryEntry("LDAP://corp.example", ConfigurationManager.AppSettings["ServiceName"], ConfigurationManager.AppSettings["ServicePassword"]))
+                using (DirectorySearcher search = new DirectorySearcher(entry)
                 {
                     SearchScope = System.DirectoryServices.SearchScope.Subtree,
                     Filter = "(&(objectClass=person)(samaccountname=" + EscapeLdapFilterValue(UserName) + "))"
-                };
-                SearchResult result = search.FindOne();
-                StringBuilder filterGroup = new StringBuilder();
-                if (result != null)
+                })
                 {
-                    BindProperties(result);
+                    SearchResult result = search.FindOne();
+                    StringBuilder filterGroup = new StringBuilder();
+                    if (result != null)
+                    {
+                        BindProperties(result);
+                    }
+                    return true;
                 }
-                return true;
             }
             catch (DirectoryServicesCOMException)
             {
@@ -217,7 +220,7 @@ namespace Jalredex.TicketingSystem.API.Models
         }
 
         private static string userListKey = "CacheuserListKey";
-        private static List<User> _users = null;
+        private List<User> _users = null;
 
         /// <summary>
         /// Gets all the users
