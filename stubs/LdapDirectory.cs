@@ -194,21 +194,8 @@ namespace System.DirectoryServices
         /// </summary>
         private KeyValuePair<byte, byte[]> Receive()
         {
-            int tag = _stream.ReadByte();
-            if (tag < 0)
-            {
-                throw new IOException("The directory closed the connection");
-            }
-            int length = ReadByte();
-            if (length > 0x80)
-            {
-                int count = length & 0x7f;
-                length = 0;
-                for (int i = 0; i < count; i++)
-                {
-                    length = (length << 8) | ReadByte();
-                }
-            }
+            ReadByte();
+            int length = ReadLength(ReadByte);
             byte[] message = new byte[length];
             for (int read = 0; read < length;)
             {
@@ -233,6 +220,24 @@ namespace System.DirectoryServices
                 throw new IOException("The directory closed the connection");
             }
             return value;
+        }
+
+        /// <summary>
+        /// A BER length, short or long form, from its bytes in turn.
+        /// </summary>
+        private static int ReadLength(Func<int> nextByte)
+        {
+            int length = nextByte();
+            if (length > 0x80)
+            {
+                int count = length & 0x7f;
+                length = 0;
+                for (int i = 0; i < count; i++)
+                {
+                    length = (length << 8) | nextByte();
+                }
+            }
+            return length;
         }
 
         /// <summary>
@@ -263,17 +268,9 @@ namespace System.DirectoryServices
         /// </summary>
         private static byte[] ReadElement(byte[] data, ref int position)
         {
-            position++;
-            int length = data[position++];
-            if (length > 0x80)
-            {
-                int count = length & 0x7f;
-                length = 0;
-                for (int i = 0; i < count; i++)
-                {
-                    length = (length << 8) | data[position++];
-                }
-            }
+            int next = position + 1;
+            int length = ReadLength(() => data[next++]);
+            position = next;
             byte[] content = new byte[length];
             Array.Copy(data, position, content, 0, length);
             position += length;
