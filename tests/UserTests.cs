@@ -80,7 +80,7 @@ namespace Jalredex.TicketingSystem.API.Models.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                // The domain is left loaded: unloading it aborts its threads, which crashes Mono now and then.
                 File.Delete(config);
             }
         }
