@@ -1,5 +1,5 @@
-// Stand-in code, compiled into both replacement assemblies in stubs/ (AccountManagement and
-// Protocols): a small synchronous LDAP v3 client for the stand-in directory, with simple bind and
+// Stand-in code, compiled into each replacement assembly in stubs/ (System.DirectoryServices,
+// AccountManagement and Protocols): a small synchronous LDAP v3 client for the stand-in directory, with simple bind and
 // search over TCP or LDAPS. Mono's Novell.Directory.Ldap is not used: closing its connections races
 // with their reader threads and crashes Mono now and then.
 using System.Collections.Generic;
@@ -110,7 +110,15 @@ namespace System.DirectoryServices
             {
                 throw new LdapResultException(LdapResultException.InvalidCredentials, "Invalid credentials");
             }
-            Send(0x60, Integer(3), OctetString(found[0].DN), Element(0x80, Encoding.UTF8.GetBytes(password)));
+            Bind(found[0].DN, password);
+        }
+
+        /// <summary>
+        /// A simple bind with the DN and password; throws an LdapResultException when it is refused.
+        /// </summary>
+        internal void Bind(string dn, string password)
+        {
+            Send(0x60, Integer(3), OctetString(dn), Element(0x80, Encoding.UTF8.GetBytes(password)));
             CheckResult(Receive().Value);
         }
 
@@ -154,6 +162,11 @@ namespace System.DirectoryServices
         internal static byte[] Or(params byte[][] filters)
         {
             return Element(0xa1, filters);
+        }
+
+        internal static byte[] Not(byte[] filter)
+        {
+            return Element(0xa2, filter);
         }
 
         internal static byte[] Equal(string attribute, string value)
