@@ -1,7 +1,7 @@
 // Stand-in code, compiled into each replacement assembly in stubs/ (System.DirectoryServices,
-// AccountManagement and Protocols): a small synchronous LDAP v3 client for the stand-in directory, with simple bind and
-// search over TCP or LDAPS. Mono's Novell.Directory.Ldap is not used: closing its connections races
-// with their reader threads and crashes Mono now and then.
+// AccountManagement and Protocols): a small synchronous LDAP v3 client for the stand-in directory,
+// with simple bind and search over TCP or LDAPS. Mono's Novell.Directory.Ldap is not used: closing
+// its connections races with their reader threads and crashes Mono now and then.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
