@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Runtime.Caching;
 using System.Text;
-using System.Web.Services.Protocols;
 using System.Configuration;
 
 
@@ -85,7 +84,6 @@ namespace Jalredex.TicketingSystem.API.Models
                 })
                 {
                     SearchResult result = search.FindOne();
-                    StringBuilder filterGroup = new StringBuilder();
                     if (result != null)
                     {
                         BindProperties(result);
@@ -181,7 +179,7 @@ namespace Jalredex.TicketingSystem.API.Models
         {
             try
             {
-                using (LdapConnection connection = new LdapConnection(ConfigurationManager.AppSettings["Ldap"] + ":" + "636"))
+                using (LdapConnection connection = new LdapConnection(ConfigurationManager.AppSettings["Ldap"] + ":636"))
                 {
                     NetworkCredential credentials = new NetworkCredential(UserName, Password, ConfigurationManager.AppSettings["Ldap"]);
 
@@ -257,8 +255,6 @@ namespace Jalredex.TicketingSystem.API.Models
                     _pc = new User(ConfigurationManager.AppSettings["UsersServiceName"],
                         ConfigurationManager.AppSettings["UsersServicePassword"]).ValidateCredentialsForUsers();
                 }
-                GroupPrincipal grpPrincipal = new GroupPrincipal(_pc);
-
                 if (!string.IsNullOrWhiteSpace(superAdminGroupName))
                 {
                     GetGroupUsers(superAdminGroupName, users);
@@ -363,13 +359,11 @@ namespace Jalredex.TicketingSystem.API.Models
         /// <returns>List of Groups for the user</returns>
         public List<GroupPrincipal> GetGroupsList(string userName)
         {
-            List<GroupPrincipal> grouspList = new List<GroupPrincipal>();
+            List<GroupPrincipal> groupsList = new List<GroupPrincipal>();
 
             PrincipalContext pContext = new PrincipalContext(
             ContextType.Domain, ConfigurationManager.AppSettings["Ldap"], ConfigurationManager.AppSettings["LdapContainer"],
                 ContextOptions.SimpleBind);
-
-            UserPrincipal user = new UserPrincipal(pContext);
 
             UserPrincipal adUser = UserPrincipal.FindByIdentity(pContext, userName);
             if (adUser != null)
@@ -381,11 +375,11 @@ namespace Jalredex.TicketingSystem.API.Models
                 {
                     GroupPrincipal itemGrp = item as GroupPrincipal;
                     if (itemGrp != null)
-                        grouspList.Add(itemGrp);
+                        groupsList.Add(itemGrp);
                 }
             }
 
-            return grouspList;
+            return groupsList;
         }
 
     }
