@@ -1,6 +1,3 @@
-using System.DirectoryServices.AccountManagement;
-using System.DirectoryServices;
-
 namespace Jalredex.TicketingSystem.API.Models
 {
     /// <summary>
