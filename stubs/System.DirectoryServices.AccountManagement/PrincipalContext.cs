@@ -29,11 +29,6 @@ namespace System.DirectoryServices.AccountManagement
         private readonly string _userName;
         private readonly string _password;
 
-        public PrincipalContext(ContextType contextType, string name)
-            : this(contextType, name, null, ContextOptions.SimpleBind)
-        {
-        }
-
         /// <summary>
         /// A domain context that searches as the given account.
         /// </summary>
